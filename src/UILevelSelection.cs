@@ -106,7 +106,7 @@ public GameObject lock6;
             lock8.gameObject.SetActive(false);
            lock9.gameObject.SetActive(false);
         }
-        else if (PlayerPrefs.GetInt("unlockedLevels") == 10)
+        else if (PlayerPrefs.GetInt("unlockedLevels") >= 10)
         {
                   lock2.gameObject.SetActive(false);
              lock3.gameObject.SetActive(false);
