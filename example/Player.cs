@@ -28,9 +28,11 @@ public static class Player
 		Application.quitting += () => quit = true;
 	}
 
-	static void Main()
+	/// <summary>Takes the platform the engine reports as its one optional argument (Android unless given).</summary>
+	static void Main(string[] args)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		if (args.Length > 0) Application.platform = Enum.Parse<RuntimePlatform>(args[0]);
 		Console.Write(Load("Splash"));
 		string line;
 		while (!quit && (line = Console.ReadLine()) != null)
