@@ -131,6 +131,9 @@ public class ParkingLevel4 : MonoBehaviour
     {
 
         yield return new WaitForSeconds(5);
+        // Update starts a copy on each frame the bay is held; only the first, which switches the
+        // bay off, ends the stop, so the later ones leave the next bay's stop alone.
+        if (!parking1.activeSelf) yield break;
         ps1.SetActive(false);
         parking1.SetActive(false);
         // Clearing one flag breaks the bay-1 condition, so its block stops running.
@@ -149,6 +152,7 @@ public class ParkingLevel4 : MonoBehaviour
     IEnumerator Wait2()
     {
         yield return new WaitForSeconds(5);
+        if (!parking2.activeSelf) yield break;
         ps2.SetActive(false);
         parking2.SetActive(false);
         parking3.SetActive(true);

@@ -143,6 +143,9 @@ public class ParkingLevel5 : MonoBehaviour {
 		// The stop lasts 5 seconds at bays 1 and 2 and 7.5 at bay 3. Bay 4 waits 4 seconds before
 		// completing the level.
 		yield return new WaitForSeconds(5);
+		// Update starts a copy on each frame the bay is held; only the first, which switches the
+		// bay off, ends the stop, so the later ones leave the next bay's stop alone.
+		if (!parking1.activeSelf) yield break;
 		parking1.SetActive (false);
 		// Clearing one flag breaks the four-flag condition, so Update stops entering this bay's
 		// branch.
@@ -169,6 +172,7 @@ public class ParkingLevel5 : MonoBehaviour {
 	IEnumerator Wait2()
 	{
 		yield return new WaitForSeconds(5);
+		if (!parking2.activeSelf) yield break;
 		parking2.SetActive (false);
 		parking3.SetActive (true);
 
@@ -190,6 +194,7 @@ public class ParkingLevel5 : MonoBehaviour {
 	IEnumerator Wait3()
 	{
 		yield return new WaitForSeconds(7.5f);
+		if (!parking3.activeSelf) yield break;
 		parking3.SetActive (false);
         parking4.SetActive(true);
 

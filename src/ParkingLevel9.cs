@@ -309,6 +309,9 @@ public class ParkingLevel9 : MonoBehaviour {
 	IEnumerator Wait1()
 	{
 		yield return new WaitForSeconds(2.5f);
+		// Update starts a copy on each frame the bay is held; only the first, which switches the
+		// bay off, ends the stop, so the later ones leave the next bay's stop alone.
+		if (parking1.activeSelf == false) yield break;
 		rb.isKinematic = false;
 		cam.GetComponent<VehicleCamera>().yRotation = 0.0f;
 		cam.GetComponent<VehicleCamera>().Angle = 20.0f;
@@ -327,6 +330,7 @@ public class ParkingLevel9 : MonoBehaviour {
 	IEnumerator Wait2()
 	{
 		yield return new WaitForSeconds(2.5f);
+		if (parking2.activeSelf == false) yield break;
 		rb.isKinematic = false;
 		cam.GetComponent<VehicleCamera>().yRotation = 0.0f;
 		cam.GetComponent<VehicleCamera>().Angle = 20.0f;
@@ -343,6 +347,7 @@ public class ParkingLevel9 : MonoBehaviour {
 	IEnumerator Wait3()
 	{
 		yield return new WaitForSeconds(2.5f);
+		if (parking3.activeSelf == false) yield break;
 		rb.isKinematic = false;
 		cam.GetComponent<VehicleCamera>().yRotation = 0.0f;
 		cam.GetComponent<VehicleCamera>().Angle = 20.0f;
@@ -360,6 +365,7 @@ public class ParkingLevel9 : MonoBehaviour {
 	IEnumerator Wait4()
 	{
 		yield return new WaitForSeconds(7.0f);
+		if (parking4.activeSelf == false) yield break;
 		rb.isKinematic = false;
 		cam.GetComponent<VehicleCamera>().yRotation = 0.0f;
 		cam.GetComponent<VehicleCamera>().Angle = 20.0f;

@@ -100,6 +100,9 @@ public class ParkingScript : MonoBehaviour {
 	IEnumerator Wait1()
 	{
 		yield return new WaitForSeconds(9.0f);
+		// Update starts a copy on each frame the bay is held; only the first, which switches the
+		// bay off, ends the stop, so the later ones leave the next bay's stop alone.
+		if (parking1.activeSelf == false) yield break;
 		isInBus = false;
 		parking1.SetActive (false);
 		isFront = false;

@@ -222,9 +222,9 @@ public class SteeringController : MonoBehaviour {
     {
 
    
-        // The angle is taken to p1, the point from the previous call; p1 is set to the current
-        // point only at the end, so each drag lags one event behind.
-        angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + (steeringRect.width) / 2, Screen.height - sty - (steeringRect.height) / 2), p1);
+        // The angle is taken to the current point and compared with angle1, the one of the
+        // previous call.
+        angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + (steeringRect.width) / 2, Screen.height - sty - (steeringRect.height) / 2), touch);
         if (total > maxRotation)
         {
             total = maxRotation;

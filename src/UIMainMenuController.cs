@@ -90,7 +90,7 @@ public class UIMainMenuController : MonoBehaviour {
     public void RateUs()
     {
         btnSound.GetComponent<AudioSource>().Play();
-        Application.OpenURL(" https://play.google.com/store/apps/details?id=com.examplestudio.touristbussimulator2016.freegame");
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplestudio.touristbussimulator2016.freegame");
     }
 
 

@@ -218,6 +218,7 @@ public class UINController : MonoBehaviour {
         ispause = false; 
         GamePlayValues.isLevelFailed = false;
 		GamePlayValues.isLevelCompleted = false;
+		Time.timeScale = 1;
 		BtnSound.GetComponent<AudioSource>().Play();
 		Application.LoadLevel("MainMenu");
 		ADMOB.GetComponent<AndroidGoogleAdsExample>().ShowInterstitialAd();

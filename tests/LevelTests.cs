@@ -28,6 +28,7 @@ public class LevelTests : Play
 		Assert.Equal(Obj("Parking2").transform, Get<TargetScript>("Arrow").target);
 		Assert.Equal(0, Camera().yRotation);
 		Park(2);
+		Assert.True(Parked());
 		Assert.True(On("Passengers2"));
 		Assert.True(Get<AudioSource>("MissionComplete").enabled);
 		Assert.False(On("CompletePanel"));
@@ -151,6 +152,7 @@ public class LevelTests : Play
 		Finish("Level2");
 		Run("click OnMenuClick");
 		Assert.Equal("MainMenu", Scene());
+		Assert.Equal(1, Time.timeScale);
 		Assert.False(GamePlayValues.isLevelCompleted);
 	}
 

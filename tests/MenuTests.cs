@@ -56,7 +56,7 @@ public class MenuTests : Play
 	public void RateUsAndMoreGamesOpenTheirStorePages()
 	{
 		Load("MainMenu");
-		Assert.Contains("url  https://play.google.com/store/apps/details?id=", Run("click RateUs"));
+		Assert.Contains("url https://play.google.com/store/apps/details?id=", Run("click RateUs"));
 		Assert.Contains("url https://play.google.com/store/apps/developer?id=", Run("click OnMore"));
 	}
 
