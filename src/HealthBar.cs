@@ -49,7 +49,6 @@ public class HealthBar : MonoBehaviour
     void OnCollisionEnter(Collision col)
     {
         busHitSound.GetComponent<AudioSource>().Play();
-        int levelnumber = PlayerPrefs.GetInt("levelNumber", 0);
 
         Debug.Log("tag ===== " + col.gameObject.tag);
         if (col.gameObject.tag != "Road")

@@ -155,8 +155,6 @@ public class ParkingLevel5 : MonoBehaviour {
 
 		parking2.SetActive (true);
 
-        rb.isKinematic = false;
-
 		rb.isKinematic = false;
 
         cam.GetComponent<VehicleCamera>().yRotation = 0;

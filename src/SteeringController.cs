@@ -34,8 +34,7 @@ public class SteeringController : MonoBehaviour {
     /// </summary>
     float getX(float valX)
     {
-        float f1 = valX / 1000f;
-        return f1 * Screen.width;
+        return valX / 1000f * Screen.width;
 
     }
     /// <summary>
@@ -43,8 +42,7 @@ public class SteeringController : MonoBehaviour {
     /// </summary>
     float getY(float valY)
     {
-        float f1 = valY / 560f;
-        return f1 * Screen.height;
+        return valY / 560f * Screen.height;
     }
     void Pause(bool val)
     {
@@ -70,20 +68,8 @@ public class SteeringController : MonoBehaviour {
     void Update()
     {
 
-        float RE=0;
-
-        // Read before the pause check, so the clamped value is fetched even while paused.
-        RE=getRotation();
-
         if (!isPaused)     // if paused is not there
         {
-
-            
-            Ray ray;
-
-            var TotalTouches = Input.touchCount; // It will return total no of touches
-
-            ray = orthoCamera.ScreenPointToRay(Input.mousePosition); // Editor ray 
 
             // Only editor builds take keyboard and mouse; every other platform reads touches.
             if (Platform.Equals(RuntimePlatform.WindowsEditor) || Platform.Equals(RuntimePlatform.OSXEditor)) // If enter instanceof Editor
@@ -133,14 +119,13 @@ public class SteeringController : MonoBehaviour {
             {
             
                 // With no fingers down the wheel is released so it springs back toward centre.
-                if (TotalTouches == 0)
+                if (Input.touchCount == 0)
                 {
                     OnUp();
                 }
                 for (int i = 0; i < Input.touchCount; i++)
                 {
                     Touch touch = Input.GetTouch(i);
-                    ray = orthoCamera.ScreenPointToRay(touch.position);
 
                     // A touch starts steering only if it begins inside the wheel rect; fingerID
                     // then keeps other fingers from dragging it.
@@ -233,20 +218,18 @@ public class SteeringController : MonoBehaviour {
         {
             total = -maxRotation;
         }
-        float a1 = angle1;
-        float a2 = angle2;
-        if (a1 != a2)
+        if (angle1 != angle2)
         {
             // Angle changes are added only when both angles share a sign, so a drag across the
             // ±180 or 0 line adds nothing that step.
-            if ((a1 < 0) && (a2 < 0))
+            if ((angle1 < 0) && (angle2 < 0))
             {
-                total = total + Mathf.Abs(a2) - Mathf.Abs(a1);
+                total = total + Mathf.Abs(angle2) - Mathf.Abs(angle1);
                 steer = total / maxRotation;
             }
-            if ((a1 > 0) && (a2 > 0))
+            if ((angle1 > 0) && (angle2 > 0))
             {
-                total = total + Mathf.Abs(a1) - Mathf.Abs(a2);
+                total = total + Mathf.Abs(angle1) - Mathf.Abs(angle2);
                 steer = total / maxRotation;
             }
             if (total >= prevtotal)

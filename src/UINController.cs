@@ -74,7 +74,7 @@ public class UINController : MonoBehaviour {
         busBody = GameObject.FindGameObjectWithTag("body");
         fr = GameObject.FindGameObjectWithTag("fr");
         fl = GameObject.FindGameObjectWithTag("fl");
-        mainCamera = (GameObject) GameObject.FindGameObjectWithTag("MainCamera");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 		// PlayerPrefs.GetInt returns 0 for a missing key, and 0 is treated as level 1 throughout.
 		levelNo=PlayerPrefs.GetInt("levelNumber");
 		ADMOB.GetComponent<AndroidGoogleAdsExample>().LoadInterstitialAd();
@@ -435,7 +435,6 @@ public class UINController : MonoBehaviour {
 	/// </summary>
 	public void OnBriefing(){
 		Time.timeScale=0;
-		PlayerPrefs.GetInt("levelNumber");
 		BriefScreen.SetActive(true);
 		GamePanel.SetActive(false);
 		PausePanel.SetActive(false);

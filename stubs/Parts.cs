@@ -47,21 +47,12 @@ namespace UnityEngine
 		public GameObject gameObject;
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-	}
-
 	public struct RaycastHit
 	{
 		public Vector3 point;
 	}
 
-	public class Camera : Behaviour
-	{
-		/// <summary>A ray from the screen point straight into the scene, as an orthographic camera casts it.</summary>
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray { origin = position, direction = Vector3.forward }; }
-	}
+	public class Camera : Behaviour { }
 
 	public static class GUI
 	{
