@@ -39,7 +39,7 @@ public class HealthBar : MonoBehaviour
             GamePlayValues.isLevelFailed = true;
             mc.GetComponent<AudioSource>().enabled = false;
             // Resetting the width keeps this block from firing again on the next frame.
-            hbar.transform.localScale = new Vector3(1, 1, 1);
+            hbar.transform.localScale = Vector3.one;
         }
 
 

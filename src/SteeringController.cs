@@ -257,7 +257,7 @@ public class SteeringController : MonoBehaviour {
     {
         var xDiff = p2.x - p1.x;
         var yDiff = p2.y - p1.y;
-        return Mathf.Atan2(yDiff, xDiff) * (180 / Mathf.PI);
+        return Mathf.Atan2(yDiff, xDiff) * Mathf.Rad2Deg;
     }
     
     void OnGUI()
