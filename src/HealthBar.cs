@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class HealthBar : MonoBehaviour
 {
-    GameObject mc;
+    GameObject mainCamera;
     GameObject busHitSound;
     GameObject BusLifeEndSound;
 
@@ -18,7 +18,7 @@ public class HealthBar : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        mc = GameObject.FindGameObjectWithTag("MainCamera");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
         Gamepanel = GameObject.Find("GamePlay");
         busHitSound = GameObject.Find("BusHitSound");
         BusLifeEndSound = GameObject.Find("MissionFailOnHealth");
@@ -37,7 +37,7 @@ public class HealthBar : MonoBehaviour
             BusLifeEndSound.GetComponent<AudioSource>().enabled = true;
             Debug.Log("LEVELFAIL");
             GamePlayValues.isLevelFailed = true;
-            mc.GetComponent<AudioSource>().enabled = false;
+            mainCamera.GetComponent<AudioSource>().enabled = false;
             // Resetting the width keeps this block from firing again on the next frame.
             hbar.transform.localScale = Vector3.one;
         }
@@ -73,7 +73,7 @@ public class HealthBar : MonoBehaviour
       
         yield return new WaitForSeconds(3);
         GamePlayValues.isLevelFailed = true;
-        mc.GetComponent<AudioSource>().enabled = false;
+        mainCamera.GetComponent<AudioSource>().enabled = false;
     }
 
 

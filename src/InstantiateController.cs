@@ -21,9 +21,9 @@ public class InstantiateController : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        var targetRotation = target[i].position - transform.position;
+        var targetDirection = target[i].position - transform.position;
         float step = speed * Time.deltaTime;
-        Vector3 newDirection = Vector3.RotateTowards(transform.forward, targetRotation, step, 100);
+        Vector3 newDirection = Vector3.RotateTowards(transform.forward, targetDirection, step, 100);
         Debug.DrawLine(transform.position, newDirection, Color.red);
 
         // Moves speed units per second straight at the current target.

@@ -23,8 +23,8 @@ public class SteeringController : MonoBehaviour {
     bool isPaused;
     private float steer = 0.0f;
     public float maxRotation;
-    public delegate void deledation(float f);
-    public static event deledation onrotated;
+    public delegate void RotationHandler(float f);
+    public static event RotationHandler onrotated;
     RuntimePlatform Platform;
     private RaycastHit hit, hit2;
     int fingerID = 0;

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class TimeController : MonoBehaviour {
 
 
-	GameObject mc;								// taking game objects
+	GameObject mainCamera;					// taking game objects
 	GameObject TimeOverSound;
 
 	public Text timerText;                      //for text
@@ -15,7 +15,7 @@ public class TimeController : MonoBehaviour {
 
 	void Start()
 	{
-		mc = GameObject.FindGameObjectWithTag("MainCamera");									
+		mainCamera = GameObject.FindGameObjectWithTag("MainCamera");									
 		// After a one second delay, takes one second off secondsRemaining each second.
 		InvokeRepeating("secondsTimeRemaining", 1.0f, 1.0f);        // this function is called every second
 		TimeOverSound = GameObject.Find ("TimeOver");
@@ -37,7 +37,7 @@ public class TimeController : MonoBehaviour {
 		{
 			Debug.Log ("time end");
 			GamePlayValues.isLevelFailed = true;
-			mc.GetComponent<AudioSource> ().enabled = false;
+			mainCamera.GetComponent<AudioSource> ().enabled = false;
 			TimeOverSound.GetComponent<AudioSource> ().enabled = true;
 			timerText.gameObject.SetActive (false);
 			isLvlfld = true;
