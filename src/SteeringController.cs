@@ -244,7 +244,6 @@ public class SteeringController : MonoBehaviour {
             prevtotal = total;
         }
         angle1 = angle2;
-        p1 = touch;
     }
     void OnUp()
     {
